@@ -21,7 +21,11 @@ public static class Host
     static readonly Dictionary<object, object> shown = new Dictionary<object, object>();
 
     // Public methods that the game calls itself, not buttons: unlocks, scores and the ad's callback.
-    static readonly string[] notButtons = { "buyThisVehicle", "checkNextLevel", "calculateScores", "showLevelCompletePanel", "levelComplete", "onRewardedVideoComplete" };
+    static readonly string[] notButtons =
+    {
+        "PlaneSelection.buyThisVehicle", "GamePlayManager.checkNextLevel", "GamePlayManager.calculateScores",
+        "GamePlayManager.showLevelCompletePanel", "GamePlayManager.onRewardedVideoComplete", "OffsetSpinner.levelComplete",
+    };
 
     static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>
     {
@@ -81,7 +85,7 @@ public static class Host
         switch (w[0])
         {
             case "wait":
-                for (float t = frame; t <= value + 1e-4f; t += frame) EngineLoop.Frame(frame);
+                for (int i = 0; i < Math.Round(value / frame); i++) EngineLoop.Frame(frame);
                 return null;
             case "key":
                 if (w.Length != 2 || !Enum.TryParse<KeyCode>(w[1], out var key)) return "unknown key";
@@ -116,13 +120,13 @@ public static class Host
     // A button press: the public method of that name on the scene's script that has it.
     static bool Press(string[] w)
     {
-        if (notButtons.Contains(w[0]) || (w[0] == "toLevelSelection" && GameObject.Find("selectBtn") == null)) return false;
+        if (w[0] == "toLevelSelection" && GameObject.Find("selectBtn") == null) return false;
         foreach (var script in built.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList())
         {
             var m = script.GetType().GetMethod(w[0], BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
             var ps = m?.GetParameters();
             object[] args = null;
-            if (m == null || ps.Length != w.Length - 1) continue;
+            if (m == null || ps.Length != w.Length - 1 || notButtons.Contains(script.GetType().Name + "." + m.Name)) continue;
             if (ps.Length == 1)
             {
                 if (ps[0].ParameterType == typeof(int) && int.TryParse(w[1], out var i)) args = new object[] { i };

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 // Starts the game at its splash scene and plays it by the commands typed on standard input.
 public static class Program
@@ -11,5 +12,7 @@ public static class Program
         {
             Console.Write(Host.Do(line));
         }
+        // The engine saves PlayerPrefs when the game closes.
+        PlayerPrefs.Save();
     }
 }
