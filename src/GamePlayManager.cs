@@ -464,6 +464,7 @@ public class GamePlayManager : MonoBehaviour
         Time.timeScale = 1;
 
         Application.OpenURL(GameConstants.rateUsLink);
+        PlayerPrefs.SetInt("rateUs", 1);
         rateUsPanel.SetActive(false);
 
     }

@@ -232,6 +232,7 @@ public class LevelTests : GameTest
         Do("showRateUspanel");
         Assert.Contains("OpenURL " + GameConstants.rateUsLink, Do("rateUs"));
         Assert.False(Shown("rateUsPanel"));
+        Assert.DoesNotContain("+rateUsPanel", Do("showRateUspanel", "showRateUspanel", "showRateUspanel"));
     }
 
     [Fact]
