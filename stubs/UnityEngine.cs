@@ -114,7 +114,6 @@ namespace UnityEngine
                 var load = pending;
                 pending = null;
                 SceneManager.LoadScene(load.sceneName);
-                load.isDone = true;
             }
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -228,7 +227,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Quaternion
@@ -379,7 +377,6 @@ namespace UnityEngine
     {
         internal string sceneName;
         public bool allowSceneActivation = true;
-        public bool isDone;
     }
 
     public class WaitForEndOfFrame { }

@@ -67,7 +67,7 @@ public class LevelTests : GameTest
         var arrow = Host.Find("Arrow2").transform;
         var pointing = arrow.rotation * Vector3.forward;
         var toTarget = (Host.Find("checkpoint1").transform.position - arrow.position).normalized;
-        Assert.True((pointing - toTarget).magnitude < 0.01f, pointing + " " + toTarget);
+        Assert.True((pointing - toTarget).magnitude < 0.01f);
         Assert.True(Script<Renderer>("checkpoint1").sharedMaterial.mainTextureOffset.x > 0.9f);
 
         var cam = Host.Find("mainCam");
