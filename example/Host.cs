@@ -41,13 +41,17 @@ public static class Host
         ["Sea"] = () => Level("Sea"),
     };
 
+    static Host()
+    {
+        SceneManager.sceneBuilder = name => scenes.TryGetValue(name, out var build) ? () => Build(build) : null;
+        Application.quitting += () => quit = true;
+    }
+
     // Starts the engine at the splash scene.
     public static string Start()
     {
         quit = false;
         Time.timeScale = 1;
-        SceneManager.sceneBuilder = name => scenes.TryGetValue(name, out var build) ? () => Build(build) : null;
-        Application.quitting += () => quit = true;
         return Capture(() => { SceneManager.LoadScene("Splash"); EngineLoop.Frame(frame); });
     }
 
