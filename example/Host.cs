@@ -41,9 +41,13 @@ public static class Host
         ["Sea"] = () => Level("Sea"),
     };
 
+    // The level scenes of modes 1 to 5; "GamePlay", the level being played, is that of GameConstants.activeMod.
+    static readonly string[] levelScenes = { "Parking", "Ring", "Crash", "City", "Sea" };
+
     static Host()
     {
-        SceneManager.sceneBuilder = name => scenes.TryGetValue(name, out var build) ? () => Build(build) : null;
+        SceneManager.sceneBuilder = name =>
+            scenes.TryGetValue(name == "GamePlay" && GameConstants.activeMod > 0 ? levelScenes[GameConstants.activeMod - 1] : name, out var build) ? () => Build(build) : null;
         Application.quitting += () => quit = true;
     }
 

@@ -26,6 +26,12 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt(MoPubAds._RemoveAdPrefs, 1);
         Open("MainMenu");
         Assert.False(Shown("removeAdBtn"));
+
+        Assert.Contains("'GamePlay' couldn't be loaded", Do("resumeGame"));
+        Play(1, 2);
+        Assert.Contains("[MainMenu]", Do("gotoMainMenu"));
+        Assert.Contains("+parkingLevel2", Do("resumeGame"));
+        Assert.Equal("GamePlay", Scene);
     }
 
     [Fact]
