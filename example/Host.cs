@@ -34,11 +34,6 @@ public static class Host
         ["ModSelection"] = () => Menu<ModSelection>(),
         ["PlaneSelection"] = () => Menu<PlaneSelection>().planes = Many("plane", 5),
         ["LevelSelection"] = () => Menu<LevelSelectionController>().lockImg = Many("lockImg", 2),
-        ["Parking"] = () => Level("Parking"),
-        ["Ring"] = () => Level("Ring"),
-        ["Crash"] = () => Level("Crash"),
-        ["City"] = () => Level("City"),
-        ["Sea"] = () => Level("Sea"),
     };
 
     // The level scenes of modes 1 to 5; "GamePlay", the level being played, is that of GameConstants.activeMod.
@@ -46,6 +41,7 @@ public static class Host
 
     static Host()
     {
+        foreach (var level in levelScenes) scenes[level] = () => Level(level);
         SceneManager.sceneBuilder = name =>
             scenes.TryGetValue(name == "GamePlay" && GameConstants.activeMod > 0 ? levelScenes[GameConstants.activeMod - 1] : name, out var build) ? () => Build(build) : null;
         Application.quitting += () => quit = true;
