@@ -252,7 +252,7 @@ public static class Host
 
         // The levels of the mode, hidden until one is started, and their start positions.
         var mode = scene.ToLower();
-        var height = scene == "City" || scene == "Sea" ? 100 : 0;
+        var height = scene == "City" || scene == "Sea" || scene == "Crash" ? 100 : 0;
         var levels = Many(mode + "Level", 3);
         var starts = Many(mode + "Start", 3);
         foreach (var level in levels) level.SetActive(false);

@@ -102,6 +102,10 @@ public class LevelManager : MonoBehaviour
                 }
                 break;
             case 3:
+                int crashLevel = GameConstants.activeLevel >= 1 && GameConstants.activeLevel <= 3 ? GameConstants.activeLevel - 1 : 0;
+                crashLevels[crashLevel].SetActive(true);
+                gpm.Player.gameObject.transform.position = crashstartingPositions[crashLevel].gameObject.transform.position;
+                gpm.Player.gameObject.transform.rotation = crashstartingPositions[crashLevel].gameObject.transform.rotation;
                 break;
             case 4:
                 switch (GameConstants.activeLevel)

@@ -23,6 +23,10 @@ public class LevelTests : GameTest
         Assert.Contains("-dialog", Do("closeObjDialog"));
         Assert.Equal(1, Time.timeScale);
         Assert.True(Script<AudioSource>("engineSound").isPlaying);
+
+        Play(3, 2);
+        Assert.True(Shown("crashLevel2") && !Shown("crashLevel1"));
+        Assert.Equal(100, Host.Find("Player").transform.position.y);
     }
 
     [Fact]
