@@ -310,6 +310,9 @@ public class LevelSelectionController : MonoBehaviour
 		int _levelNo = PlayerPrefs.GetInt ("totallevelsno");
 		_levelNo++;
 		PlayerPrefs.SetInt ("totallevelsno",_levelNo);
+		// The reward unlocks the mode's next locked level: its second, else its third.
+		string[] lockedLevels = { GameConstants.secondLevelCleared, GameConstants.thirdLevelCleared, GameConstants.fifthCleared, GameConstants.sixthLevelCleared, GameConstants.eighthLevelCleared, GameConstants.ninthLevelCleared, GameConstants.eleventhLevelCleared, GameConstants.twelvthLevelCleared, GameConstants.fouteenthLevelCleared, GameConstants.fifteenthLevelCleared };
+		PlayerPrefs.SetInt (lockedLevels [(GameConstants.activeMod - 1) * 2 + (lockImg [0].activeSelf ? 0 : 1)], 1);
 		unlockLevels ();
 
 

@@ -112,7 +112,7 @@ public class MenuTests : GameTest
         Open("LevelSelection");
         Assert.False(Shown("lockImg1"));
         Assert.True(Shown("lockImg2"));
-        Do("watchVideo", "checkNextLevel");
+        Assert.Contains("-lockImg2", Do("watchVideo", "checkNextLevel"));
         Assert.Equal(2, PlayerPrefs.GetInt("totallevelsno"));
         Assert.Equal(1, PlayerPrefs.GetInt("levelno"));
         Assert.Contains("[Parking]", Do("levelNoClick 2"));
@@ -142,6 +142,9 @@ public class MenuTests : GameTest
         Open("LevelSelection");
         Assert.True(Shown("lockImg1"));
         Assert.Contains("+levelLocked", Do("levelNoClick 2"));
+        Assert.Contains("-lockImg1", Do("OK", "watchVideo"));
+        Assert.True(Shown("lockImg2"));
+        Assert.Contains("[" + Scenes[mode % 5] + "]", Do("levelNoClick 2"));
     }
 
     [Fact]
