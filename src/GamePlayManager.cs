@@ -282,7 +282,7 @@ public class GamePlayManager : MonoBehaviour
         highScore.text = savedScore.ToString();
         PlayerPrefs.SetInt(GameConstants.currency, PlayerPrefs.GetInt(GameConstants.currency) +(score/2));
 
-        GameAnalyticsSDK.GameAnalytics.NewResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "coins",PlayerPrefs.GetInt(GameConstants.currency), "LevelCompletion", "coinsAdded");
+        GameAnalyticsSDK.GameAnalytics.NewResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "coins",score/2, "LevelCompletion", "coinsAdded");
 
 
     }
@@ -400,7 +400,7 @@ public class GamePlayManager : MonoBehaviour
 
     public void showRewardedVideo()
     {
-		showLevelFailPanel (true);
+		levelFailPanel.SetActive (true);
         MoPubAds.showRewardVideo(MoPubAds._rewardedOnSkipLevel);
     }
 
