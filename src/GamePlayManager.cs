@@ -119,7 +119,6 @@ public class GamePlayManager : MonoBehaviour
     {
 
        
-        Vector3 originalCamPos = mainCam.transform.position;
 
         float t = _dur;
 

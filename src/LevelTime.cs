@@ -57,7 +57,6 @@ public class LevelTime : MonoBehaviour {
 	void setLevelTime()
 	{
 
-		int activeLevel=GameConstants.activeLevel;
 		switch (GameConstants.activeMod) {
 		case 1:
 			{
