@@ -222,7 +222,7 @@ public class GamePlayManager : MonoBehaviour
         {
             case 1:
 
-                score = (int)(150.0f + remainTime);
+                score = 150 + remainTime;
 
                 if (score > PlayerPrefs.GetInt(GameConstants.highScore + "-" + GameConstants.activeMod + "-" + GameConstants.activeLevel, 0))
                 {
@@ -237,7 +237,7 @@ public class GamePlayManager : MonoBehaviour
                 break;
             case 2:
 
-                score = (int)(300.0f + remainTime);
+                score = 300 + remainTime;
 
                 if (score > PlayerPrefs.GetInt(GameConstants.highScore + "-" + GameConstants.activeMod + "-" + GameConstants.activeLevel, 0))
                 {
@@ -254,7 +254,7 @@ public class GamePlayManager : MonoBehaviour
                 break;
             case 3:
 
-                score = (int)(450.0f + remainTime);
+                score = 450 + remainTime;
 
                 if (score > PlayerPrefs.GetInt(GameConstants.highScore + "-" + GameConstants.activeMod+"-" + GameConstants.activeLevel, 0))
                 {
